@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class endgame : MonoBehaviour
+{
+    public void Quit()
+    {
+        Application.Quit();
+    }
+}
