@@ -226,6 +226,7 @@ namespace UnityEngine
             Load(buildList[0].name);
         }
 
+        public static void Release() => InputSystem.Keyboard.current.Hold(new string[0]);
         public static void MoveMouse(Vector2 position) => InputSystem.Mouse.current.position.value = position;
 
         public static void Frame(params string[] keys)
