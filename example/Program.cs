@@ -195,14 +195,14 @@ public static class Program
         return view;
     }
 
-    // schreibt, was sich geändert hat; von Neuem nur Gezeigtes und Texte
+    // schreibt, was sich geändert hat; von Neuem nicht Lage, Drehung und Grundzustände
     static void Report(bool dragging = false)
     {
         var now = View();
         foreach (var (key, value) in now)
         {
             bool known = shown.TryGetValue(key, out string before);
-            if (known ? before != value : value == "shown" || key == "scene" || key.EndsWith(" once") || key.EndsWith(" text") && value != "")
+            if (known ? before != value : !(key.EndsWith(" position") || key.EndsWith(" turn") || value is "on" or "stopped" or "hidden" or "" or "none"))
                 Console.WriteLine((dragging ? "while dragged: " : "") + key + ": " + value);
         }
         if (!dragging)
