@@ -186,6 +186,10 @@ public static class Program
                     case CanvasGroup group:
                         view[name] = "alpha " + group.alpha;
                         break;
+                    case Image image when image.sprite != null:
+                        Vector2 size = image.rectTransform.sizeDelta;
+                        view[name] = $"{OnOff(image.enabled)} ({image.sprite.name}, {size.x} x {size.y})";
+                        break;
                     case Behaviour behaviour:
                         view[name] = OnOff(behaviour.enabled);
                         break;

@@ -128,10 +128,10 @@ public class JobTests
     {
         var steps = Play(Unlocked + "press d 45\npress tab\nwait 0.1\npress e\npress tab\nwait 0.1");
         Shows(steps[^5], "Notizbuch: shown", "Dialog: hidden");
-        Shows(steps[^4], "Cursor Canvas/Custom Cursor Image: on");
+        Shows(steps[^4], "Cursor Canvas/Custom Cursor Image: on (Cursor, 64 x 64)");
         Assert.DoesNotContain("Interaktionskamera", steps[^3]);
         Shows(steps[^2], "Notizbuch: hidden", "Dialog: shown");
-        Shows(steps[^1], "Cursor Canvas/Custom Cursor Image: off");
+        Shows(steps[^1], "Cursor Canvas/Custom Cursor Image: off (Cursor, 64 x 64)");
     }
 
     [Fact]
@@ -204,8 +204,8 @@ public class JobTests
     public void Escape_canvas_and_custom_cursor_toggle_in_the_language_selection()
     {
         var steps = Play("click Spielen\npress esc\npress esc");
-        Shows(steps[^2], "Escape Menu: shown", "Cursor Canvas/Custom Cursor Image: on");
-        Shows(steps[^1], "Escape Menu: hidden", "Cursor Canvas/Custom Cursor Image: off");
+        Shows(steps[^2], "Escape Menu: shown", "Cursor Canvas/Custom Cursor Image: on (Cursor, 64 x 64)");
+        Shows(steps[^1], "Escape Menu: hidden", "Cursor Canvas/Custom Cursor Image: off (Cursor, 64 x 64)");
     }
 
     [Fact]
@@ -251,7 +251,7 @@ public class JobTests
     public void Custom_cursor_shows_with_the_close_up_and_follows_the_mouse()
     {
         Shows(Play(Unlocked + "press d 45\npress e\nmouse 300 200")[^1],
-            "Cursor Canvas/Custom Cursor Image: on", "Cursor Canvas/Custom Cursor position: (300, 200, 0)", "system cursor: hidden, None");
+            "Cursor Canvas/Custom Cursor Image: on (Cursor, 64 x 64)", "Cursor Canvas/Custom Cursor position: (300, 200, 0)", "system cursor: hidden, None");
     }
 
     [Fact]

@@ -108,7 +108,7 @@ namespace TMPro
     public static class TMP_TextUtilities
     {
         // eine Zeile gleich breiter Zeichen ab der Position des Textes
-        public const float CharacterWidth = 10f, LineHeight = 20f;
+        const float CharacterWidth = 10f, LineHeight = 20f;
 
         public static int FindIntersectingLink(TMP_Text text, Vector3 position, Camera camera)
         {
