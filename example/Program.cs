@@ -50,8 +50,11 @@ public static class Program
         {
             case "press" when args.Count > 0:
                 int frames = 1;
-                if (args.Count > 1 && int.TryParse(args[^1], out frames))
+                if (args.Count > 1 && int.TryParse(args[^1], out int count))
+                {
+                    frames = count;
                     args.RemoveAt(args.Count - 1);
+                }
                 var unknown = args.Where(k => !Keys.Contains(k)).ToList();
                 if (unknown.Count > 0)
                     Console.WriteLine("unknown key: " + string.Join(" ", unknown));

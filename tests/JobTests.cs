@@ -85,6 +85,7 @@ public class JobTests
         Shows(steps[^2], "Spieler position: (2, 0, 0)", "Spieler turn: (0, 90, 0)", "Spieler Animator: IsWalking True",
             "Spieler AudioSource: Schritte playing, loop True, volume 1");
         Shows(steps[^1], "Spieler AudioSource: stopped", "Spieler Animator: IsWalking False");
+        Shows(Play(Buero + "press w d")[^1], "Spieler Animator: IsWalking True");
     }
 
     [Fact]
