@@ -7,7 +7,7 @@ using Xunit;
 // die Engine ist statisch: ein Test nach dem anderen
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Ein Test je Aufgabe aus JOBS.md, durch die Szenen und Befehle des Beispiels, dann die Regeln darunter
+// Ein Test je Aufgabe im Spiel, durch die Szenen und Befehle des Beispiels, dann die Regeln darunter
 public class JobTests
 {
     const string Buero = "click Spielen\nclick Deutsch\n";
